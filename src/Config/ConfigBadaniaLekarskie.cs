@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Soneta.Business;
 using Soneta.Business.App;
-using Soneta.Types;
 using BadaniaLekarskieKonfiguracja;
 using BadaniaLekarskieKonfiguracja.Model;
 using Soneta.Config;

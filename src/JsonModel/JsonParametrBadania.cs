@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using Soneta.Business;
-using Soneta.KadryPlace;
-using Soneta.Types;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 

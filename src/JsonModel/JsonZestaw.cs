@@ -2,8 +2,6 @@ using BadaniaLekarskieKonfiguracja.Config;
 using BadaniaLekarskieKonfiguracja.Model;
 using Newtonsoft.Json;
 using Soneta.Business;
-using Soneta.KadryPlace;
-using Soneta.Types;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 

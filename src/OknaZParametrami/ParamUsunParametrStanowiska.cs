@@ -9,7 +9,6 @@ using Soneta.Business.UI;
 using BadaniaLekarskieKonfiguracja.Config;
 using BadaniaLekarskieKonfiguracja.Workers;
 using BadaniaLekarskieKonfiguracja.Model;
-using BadaniaLekarskieKonfiguracja.Extender;
 using Soneta.Tools;
 using Soneta.Kadry;
 using BadaniaLekarskieKonfiguracja.JsonModel;

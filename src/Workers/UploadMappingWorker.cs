@@ -11,7 +11,6 @@ using BadaniaLekarskieKonfiguracja.Wydruk;
 using BadaniaLekarskieKonfiguracja.Wydruk.Models;
 using BadaniaLekarskieKonfiguracja.Model;
 using BadaniaLekarskieKonfiguracja.OknaZParametrami;
-using BadaniaLekarskieKonfiguracja.Extender;
 using Soneta.Tools;
 using Soneta.Kadry;
 using BadaniaLekarskieKonfiguracja._licence;

@@ -14,6 +14,8 @@ using Soneta.Kadry;
 using BadaniaLekarskieKonfiguracja;
 using BadaniaLekarskieKonfiguracja._licence;
 
+[assembly: Worker(typeof(BadaniaLekarskieKonfiguracja.Workers.WydrukujBadaniaWorker), typeof(Pracownik))]
+
 namespace BadaniaLekarskieKonfiguracja.Workers
 {
     public class WydrukujBadaniaWorker : ContextBase
