@@ -37,10 +37,11 @@ namespace BadaniaLekarskieKonfiguracja
         public static string PobierzJSON(Session session, ConfigBadaniaLekarskie.ErpRodzajUstawien rodzaj)
         {
             IStorageProvider sp = session.Login.StorageProvider;
-            if (!sp.FileExists(GetSciezkaDoPliku(rodzaj)))
+            string sciezka = GetSciezkaDoPliku(rodzaj);
+            if (!sp.FileExists(sciezka))
                 return "[]";
 
-            using (StreamReader sr = new StreamReader(sp.GetStreamReader(GetSciezkaDoPliku(rodzaj))))
+            using (StreamReader sr = new StreamReader(sp.GetStreamReader(sciezka)))
                 return sr.ReadToEnd();
         }
 
