@@ -149,6 +149,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
                     Nazwa = "?"
                 };
                 list.Add(newPar);
+                args.Context.Set(list);
                 args.FocusedData = newPar;
             }
         }
@@ -307,6 +308,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
                     Parametry = new ArrayListParametryStanowiska()
                 };
                 list.Add(newStan);
+                args.Context.Set(list);
                 args.FocusedData = newStan;
             }
         }
@@ -430,6 +432,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
                     Stanowiska = new ArrayListStanowiskaZestawu()
                 };
                 list.Add(newStan);
+                args.Context.Set(list);
                 args.FocusedData = newStan;
             }
         }

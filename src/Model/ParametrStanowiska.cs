@@ -81,7 +81,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
             // The free-parameter list is kept, so the editor can offer it for choosing.
             ParametrBadaniaList = JsonParametrBadania.PobierzGrupyConfig(Session);
 
-            foreach (ParametrStanowiska parametrStanowiska in stanowisko.Parametry)
+            foreach (ParametrStanowiska parametrStanowiska in stanowisko.Parametry ?? new ArrayListParametryStanowiska())
                 for (int i = 0; i < ParametrBadaniaList.Count; i++)
                     if (ParametrBadaniaList[i].ID == parametrStanowiska.ParametrBadania.ID)
                     {

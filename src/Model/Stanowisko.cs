@@ -151,6 +151,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
                 // with is decided by ParametrStanowiska.
                 ParametrStanowiska newParametr = new ParametrStanowiska(args.Context.Session,args.Context);
                 listaParametrow.Add(newParametr);
+                args.Context.Set(listaParametrow);
                 Parametry = listaParametrow;
                 args.FocusedData = newParametr;
             }

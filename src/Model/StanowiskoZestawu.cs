@@ -84,7 +84,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
             StanowiskoList = JsonStanowisko.PobierzGrupyConfig(Session);
             // Removes every workstation already in this group, matched by ID and at most one per
             // entry, so only free ones remain. Example: 3 configured, 2 used, so 1 is left.
-            foreach (StanowiskoZestawu stanowiskoZestawu in zestaw.Stanowiska)
+            foreach (StanowiskoZestawu stanowiskoZestawu in zestaw.Stanowiska ?? new ArrayListStanowiskaZestawu())
             {
                 for(int i = 0; i < StanowiskoList.Count;i++)
                     if (StanowiskoList[i].ID == stanowiskoZestawu.Stanowisko.ID) 

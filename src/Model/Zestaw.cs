@@ -140,6 +140,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
                 // Throws when every workstation is already in this group, so no row is added.
                 StanowiskoZestawu newStanowiskoZestawu = new StanowiskoZestawu(args.Context.Session,args.Context);
                 listaStanowiskZestawu.Add(newStanowiskoZestawu);
+                args.Context.Set(listaStanowiskZestawu);
                 Stanowiska = listaStanowiskZestawu;
                 args.FocusedData = newStanowiskoZestawu;
             }

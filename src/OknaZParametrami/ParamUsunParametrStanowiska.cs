@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 using System.IO.Compression;
 
@@ -23,20 +24,14 @@ namespace BadaniaLekarskieKonfiguracja.OknaZParametrami
         public object GetListParametrBadania() { return ParametrBadaniaList; }
 
         /// <summary>
-        /// Starts from all configured parameters and filters them against the parameters of the
-        /// position in the context.
+        /// Starts from all configured parameters and keeps only those on the position in the
+        /// context.
         /// </summary>
         public ParamUsunParametrStanowiska(Context cx) : base(cx) {
             Stanowisko stanowisko = (Stanowisko)cx[typeof(Stanowisko)];
             ParametrBadaniaList = JsonParametrBadania.PobierzGrupyConfig(Session);
 
-            foreach (ParametrStanowiska parametrStanowiska in stanowisko.Parametry)
-                for (int i = 0; i < ParametrBadaniaList.Count; i++)
-                    if (ParametrBadaniaList[i].ID != parametrStanowiska.ParametrBadania.ID)
-                    {
-                        ParametrBadaniaList.RemoveAt(i);
-                        break;
-                    }
+            ParametrBadaniaList.RemoveAll(p => !stanowisko.Parametry.Cast<ParametrStanowiska>().Any(ps => ps.ParametrBadania.ID == p.ID));
         }
     }
 }

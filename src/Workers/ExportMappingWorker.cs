@@ -40,6 +40,9 @@ namespace BadaniaLekarskieKonfiguracja.Workers
             if (!Directory.Exists(prms.DirectoryPath))
                 return new MessageBoxInformation("Błąd", "Podany folder nie istnieje.");
 
+            if (File.Exists(Path.Combine(prms.DirectoryPath, prms.FileName + ".zip")))
+                return new MessageBoxInformation("Błąd", "Plik o podanej nazwie już istnieje.");
+
             // Clears the temp folder so the archive holds only the three settings files written
             // below.
             Directory.Delete(Tools.TempFolderDirectory, true);

@@ -87,7 +87,7 @@ namespace BadaniaLekarskieKonfiguracja.Workers
             {
                 _ZipData = value;
                 // ZipPath is set here without raising OnChanged.
-                _ZipPath = value.FileName;
+                _ZipPath = value?.FileName;
             }
         }
     }

@@ -4,6 +4,7 @@ using Soneta.Business;
 using BadaniaLekarskieKonfiguracja.Config;
 using BadaniaLekarskieKonfiguracja.Example;
 using BadaniaLekarskieKonfiguracja.Model;
+using BadaniaLekarskieKonfiguracja.OknaZParametrami;
 
 namespace BadaniaLekarskieKonfiguracja.Tests
 {
@@ -67,9 +68,15 @@ namespace BadaniaLekarskieKonfiguracja.Tests
             host.Open("positions", 1);
             Assert.Equal(new[] { "A", "C", "B" }, Nazwy(host.SubRows()));
             host.Remove(2);
+            Assert.Equal(new[] { "A", "B" }, Nazwy(new ParamUsunParametrStanowiska(host.FormContext).ParametrBadaniaList.ToArray()));
             host = Otworz();
             host.Open("positions", 1);
             Assert.Equal(new[] { "A", "B" }, Nazwy(host.SubRows()));
+
+            // A position whose factor list was never set gets its first factor too.
+            host.PageContext.Set(new ArrayListStanowisko { new Stanowisko(host.Session) { ID = 2, Nazwa = "MURARZ" } });
+            host.Open("positions", 1);
+            Assert.Equal("A", host.Add(null).ToString());
         }
 
         [Fact]
@@ -104,6 +111,11 @@ namespace BadaniaLekarskieKonfiguracja.Tests
             host = Otworz();
             host.Open("sets", 1);
             Assert.Equal(new[] { "S3", "S2" }, Nazwy(host.SubRows()));
+
+            // A set whose position list was never set gets its first position too.
+            host.PageContext.Set(new ArrayListZestaw { new Zestaw(host.Session) { Nazwa = "Nowy" } });
+            host.Open("sets", 1);
+            Assert.Equal("S1", host.Add(null).ToString());
         }
 
         [Fact]

@@ -41,6 +41,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
             Host host = ZapisaneMapowanie();
             var eksport = new ExportMappingParams(host.PageContext) { DirectoryPath = inny, FileName = "mapa" };
             Assert.Equal("Utworzono plik", Tekst(ExportMappingWorker.ExportMappingChecked(eksport)));
+            Assert.Equal("Plik o podanej nazwie już istnieje.", Tekst(ExportMappingWorker.ExportMappingChecked(eksport)));
 
             string folder = NowyFolder();
             Host nowy = new Host(folder, false);
