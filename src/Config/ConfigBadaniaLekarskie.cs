@@ -135,17 +135,17 @@ namespace BadaniaLekarskieKonfiguracja.Config
             else if (args.Action == ActionEventArgs.Actions.New)
             {
                 //new
-                int smallestID = 0;
+                int largestID = 0;
                 foreach (ParametrBadania parametr in list)
                 {
-                    if (parametr.ID >= smallestID)
-                        smallestID = parametr.ID;
+                    if (parametr.ID >= largestID)
+                        largestID = parametr.ID;
                 }
                 // The new row gets the name "?" and is added to the context list and focused. It
                 // is stored when a later save writes the list.
                 ParametrBadania newPar = new ParametrBadania(args.Context.Session)
                 {
-                    ID = smallestID + 1,
+                    ID = largestID + 1,
                     Nazwa = "?"
                 };
                 list.Add(newPar);
@@ -293,17 +293,17 @@ namespace BadaniaLekarskieKonfiguracja.Config
             else if (args.Action == ActionEventArgs.Actions.New)
             {
                 //new
-                int smallestID = 0;
+                int largestID = 0;
                 foreach (Stanowisko stanowisko in list)
                 {
-                    if (stanowisko.ID >= smallestID)
-                        smallestID = stanowisko.ID;
+                    if (stanowisko.ID >= largestID)
+                        largestID = stanowisko.ID;
                 }
                 // A new position starts with an empty factor list, so later code can add to
                 // Parametry without a null check.
                 Stanowisko newStan = new Stanowisko(args.Context.Session)
                 {
-                    ID = smallestID + 1,
+                    ID = largestID + 1,
                     Nazwa = "?",
                     Parametry = new ArrayListParametryStanowiska()
                 };
@@ -426,14 +426,14 @@ namespace BadaniaLekarskieKonfiguracja.Config
             else if (args.Action == ActionEventArgs.Actions.New)
             {
                 //new
-                Zestaw newStan = new Zestaw(args.Context.Session)
+                Zestaw newZestaw = new Zestaw(args.Context.Session)
                 {
                     Nazwa = "?",
                     Stanowiska = new ArrayListStanowiskaZestawu()
                 };
-                list.Add(newStan);
+                list.Add(newZestaw);
                 args.Context.Set(list);
-                args.FocusedData = newStan;
+                args.FocusedData = newZestaw;
             }
         }
 

@@ -59,20 +59,20 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
         /// <summary>
         /// Faktyczna metoda konwersji na model Soneta ParametrBadania
         /// </summary>
-        /// <param name="listaGrKD"></param>
+        /// <param name="listaJson"></param>
         /// <returns></returns>
-        public static List<Model.ParametrBadania> CastToMapowanieParametrBadania(List<JsonParametrBadania> listaGrKD, Session session)
+        public static List<Model.ParametrBadania> CastToMapowanieParametrBadania(List<JsonParametrBadania> listaJson, Session session)
         {
             List<Model.ParametrBadania> tempList = new List<Model.ParametrBadania>();
 
-            foreach (JsonParametrBadania jstanowisko in listaGrKD)
+            foreach (JsonParametrBadania jparametr in listaJson)
             {
                 // ParametrBadania is built with the session passed in.
                 tempList.Add(new Model.ParametrBadania(session)
                 {
-                    ID = jstanowisko.ID,
-                    Nazwa = jstanowisko.Nazwa,
-                    Typ = jstanowisko.Typ
+                    ID = jparametr.ID,
+                    Nazwa = jparametr.Nazwa,
+                    Typ = jparametr.Typ
                 });
 
             }
@@ -91,13 +91,13 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
         {
             List<JsonParametrBadania> tempList = new List<JsonParametrBadania>();
 
-            foreach (Model.ParametrBadania stanowisko in list)
+            foreach (Model.ParametrBadania parametr in list)
             {
                 tempList.Add(new JsonParametrBadania()
                 {
-                    ID = stanowisko.ID,
-                    Nazwa = stanowisko.Nazwa,
-                    Typ = stanowisko.Typ
+                    ID = parametr.ID,
+                    Nazwa = parametr.Nazwa,
+                    Typ = parametr.Typ
                 });
 
             }

@@ -37,9 +37,9 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
 
         public static string ZapiszGrupyConfig(List<Model.Stanowisko> list, Session session)
         {
-            var listJsonZestawow = CastToMapowanieStanowisko(list);
+            var listJsonStanowisk = CastToMapowanieStanowisko(list);
 
-            var retString = Tools.SerializeJSON(listJsonZestawow);
+            var retString = Tools.SerializeJSON(listJsonStanowisk);
             if (Tools.ZapiszJSON(session, retString, Config.ConfigBadaniaLekarskie.ErpRodzajUstawien.Stanowiska))
                 return "Zapisano";
             else
@@ -51,9 +51,9 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
         /// <summary>
         /// Faktyczna metoda konwersji na model Soneta Stanowisko
         /// </summary>
-        /// <param name="listaGrKD"></param>
+        /// <param name="listaJson"></param>
         /// <returns></returns>
-        public static List<Model.Stanowisko> CastToMapowanieStanowisko(List<JsonStanowisko> listaGrKD, Session session)
+        public static List<Model.Stanowisko> CastToMapowanieStanowisko(List<JsonStanowisko> listaJson, Session session)
         {
             List<Model.Stanowisko> tempList = new List<Model.Stanowisko>();
 
@@ -61,7 +61,7 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
             // parameter are dropped, and duplicate IDs in the list add one row each.
             var listaParametrowBadan = JsonParametrBadania.PobierzGrupyConfig(session);
 
-            foreach(JsonStanowisko jstanowisko in listaGrKD)
+            foreach(JsonStanowisko jstanowisko in listaJson)
             {
                 ArrayListParametryStanowiska parametryStanowiska = new ArrayListParametryStanowiska();
                 // A stored workstation with no Parametry array gives null here, and the loop

@@ -53,9 +53,9 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
         /// <summary>
         /// Faktyczna metoda konwersji na model
         /// </summary>
-        /// <param name="listaGrKD"></param>
+        /// <param name="listaJson"></param>
         /// <returns></returns>
-        public static List<Model.Zestaw> CastToMapowanieZestaw(List<JsonZestaw> listaGrKD, Session session)
+        public static List<Model.Zestaw> CastToMapowanieZestaw(List<JsonZestaw> listaJson, Session session)
         {
             List<Model.Zestaw> tempList = new List<Model.Zestaw>();
 
@@ -64,16 +64,16 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
             // reads all three settings.
             var listaDostepnychStanowisk = JsonStanowisko.PobierzGrupyConfig(session);
 
-            foreach (JsonZestaw jzestaw in listaGrKD)
+            foreach (JsonZestaw jzestaw in listaJson)
             {
                 ArrayListStanowiskaZestawu stanowiskaZestawy = new ArrayListStanowiskaZestawu();
                 // A stored group with no Stanowiska array gives null here, and the loop throws.
                 // IDs with no matching workstation are dropped.
-                foreach(var jzestawStanowikoID in jzestaw.Stanowiska)
+                foreach(var jzestawStanowiskoID in jzestaw.Stanowiska)
                 {
                     foreach(var stanowiskoKonfiguracjaDostepne in listaDostepnychStanowisk)
                     {
-                        if (stanowiskoKonfiguracjaDostepne.ID == jzestawStanowikoID)
+                        if (stanowiskoKonfiguracjaDostepne.ID == jzestawStanowiskoID)
                             stanowiskaZestawy.Add(new Model.StanowiskoZestawu(session) { Stanowisko = stanowiskoKonfiguracjaDostepne });
                     }
                 }

@@ -80,15 +80,15 @@ namespace BadaniaLekarskieKonfiguracja.Model
             // with "as" and use it without a null check, so InitContext must have run first.
             if (cx.Contains(typeof(ArrayListParametryStanowiska)))
             {
-                object aktualnyTypListyWKontekscie = cx[typeof(ArrayListParametryStanowiska)];
-                Type typListyWKontekscie = aktualnyTypListyWKontekscie.GetType();
+                object aktualnaListaWKontekscie = cx[typeof(ArrayListParametryStanowiska)];
+                Type typListyWKontekscie = aktualnaListaWKontekscie.GetType();
 
                 // Jeżeli lista w Contekście jest typu System.Collections.ArrayList to lista była już wcześniej modyfikowana w sposób zapisu dla nieparametrycznego
                 //Należy ją przerzucić jako ArrayListParametryStanowiska
                 if (typListyWKontekscie == typeof(System.Collections.ArrayList))
                 {
                     ArrayListParametryStanowiska listaZKontekstu = new ArrayListParametryStanowiska();
-                    foreach (object itemZListy in (System.Collections.ArrayList)aktualnyTypListyWKontekscie)
+                    foreach (object itemZListy in (System.Collections.ArrayList)aktualnaListaWKontekscie)
                     {
                         listaZKontekstu.Add(itemZListy);
                     }
@@ -177,7 +177,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
 
             return list;
         }
-        #endregion ViewInfoStanowiska
+        #endregion ViewInfoParametryStanowiska
 
         #region Getters&Setters
         public int ID

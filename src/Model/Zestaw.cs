@@ -74,15 +74,15 @@ namespace BadaniaLekarskieKonfiguracja.Model
             // result after "as" without a null check.
             if (cx.Contains(typeof(ArrayListStanowiskaZestawu)))
             {
-                object aktualnyTypListyWKontekscie = cx[typeof(ArrayListStanowiskaZestawu)];
-                Type typListyWKontekscie = aktualnyTypListyWKontekscie.GetType();
+                object aktualnaListaWKontekscie = cx[typeof(ArrayListStanowiskaZestawu)];
+                Type typListyWKontekscie = aktualnaListaWKontekscie.GetType();
 
                 // Jeżeli lista w Contekście jest typu System.Collections.ArrayList to lista była już wcześniej modyfikowana w sposób zapisu dla nieparametrycznego
                 //Należy ją przerzucić jako ArrayListStanowiskaZestawu
                 if (typListyWKontekscie == typeof(System.Collections.ArrayList))
                 {
                     ArrayListStanowiskaZestawu listaZKontekstu = new ArrayListStanowiskaZestawu();
-                    foreach (object itemZListy in (System.Collections.ArrayList)aktualnyTypListyWKontekscie)
+                    foreach (object itemZListy in (System.Collections.ArrayList)aktualnaListaWKontekscie)
                     {
                         listaZKontekstu.Add(itemZListy);
                     }
