@@ -85,7 +85,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
         private void ViewInfo_InitContextParametryBadania(object sender, ContextEventArgs args)
         {
             if (GetListFromCxParametryBadania(args.Context) == null)
-                args.Context.Set(this.NewlistParametryBadania() as ArrayListParametrBadania);
+                args.Context.Set(this.NewlistParametryBadania());
         }
 
         private void ViewInfo_CreateViewParametryBadania(object sender, CreateViewEventArgs args)
@@ -209,8 +209,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
             if (cx.Contains(typeof(ArrayListParametrBadania)))
             {
                 object list = cx[typeof(ArrayListParametrBadania)];
-                Type t = list.GetType();
-                if (t == typeof(System.Collections.ArrayList))
+                if (list.GetType() == typeof(System.Collections.ArrayList))
                 {
                     ArrayListParametrBadania newList = new ArrayListParametrBadania();
                     foreach (object o in (System.Collections.ArrayList)list)
@@ -219,7 +218,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
                     return newList;
                 }
                 else
-                    return (ArrayListParametrBadania)cx[typeof(ArrayListParametrBadania)];
+                    return list;
             }
             else
                 return null;
@@ -244,7 +243,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
         private void ViewInfo_InitContextStanowiska(object sender, ContextEventArgs args)
         {
             if (GetListFromCxStanowiska(args.Context) == null)
-                args.Context.Set(this.NewlistStanowiska() as ArrayListStanowisko);
+                args.Context.Set(this.NewlistStanowiska());
         }
 
         private void ViewInfo_CreateViewStanowiska(object sender, CreateViewEventArgs args)
@@ -363,8 +362,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
             if (cx.Contains(typeof(ArrayListStanowisko)))
             {
                 object list = cx[typeof(ArrayListStanowisko)];
-                Type t = list.GetType();
-                if (t == typeof(System.Collections.ArrayList))
+                if (list.GetType() == typeof(System.Collections.ArrayList))
                 {
                     ArrayListStanowisko newList = new ArrayListStanowisko();
                     foreach (object o in (System.Collections.ArrayList)list)
@@ -373,7 +371,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
                     return newList;
                 }
                 else
-                    return (ArrayListStanowisko)cx[typeof(ArrayListStanowisko)];
+                    return list;
             }
             else
                 return null;
@@ -398,7 +396,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
         private void ViewInfo_InitContextZestawy(object sender, ContextEventArgs args)
         {
             if (GetListFromCxZestawy(args.Context) == null)
-                args.Context.Set(this.NewlistZestawy() as ArrayListZestaw);
+                args.Context.Set(this.NewlistZestawy());
         }
 
         private void ViewInfo_CreateViewZestawy(object sender, CreateViewEventArgs args)
@@ -481,8 +479,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
             if (cx.Contains(typeof(ArrayListZestaw)))
             {
                 object list = cx[typeof(ArrayListZestaw)];
-                Type t = list.GetType();
-                if (t == typeof(System.Collections.ArrayList))
+                if (list.GetType() == typeof(System.Collections.ArrayList))
                 {
                     ArrayListZestaw newList = new ArrayListZestaw();
                     foreach (object o in (System.Collections.ArrayList)list)
@@ -491,7 +488,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
                     return newList;
                 }
                 else
-                    return (ArrayListZestaw)cx[typeof(ArrayListZestaw)];
+                    return list;
             }
             else
                 return null;

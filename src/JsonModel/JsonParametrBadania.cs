@@ -23,8 +23,7 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
         public static List<JsonParametrBadania> PobierzGrupy(Session session)
         {
             var retString = Tools.PobierzJSON(session, Config.ConfigBadaniaLekarskie.ErpRodzajUstawien.ParametryBadania);
-            var list = Tools.DeserializerJSON<JsonParametrBadania>(retString);
-            return list;
+            return Tools.DeserializerJSON<JsonParametrBadania>(retString);
         }
 
         /// <summary>

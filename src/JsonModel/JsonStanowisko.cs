@@ -22,8 +22,7 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
         public static List<JsonStanowisko> PobierzGrupy(Session session)
         {
             var retString = Tools.PobierzJSON(session, Config.ConfigBadaniaLekarskie.ErpRodzajUstawien.Stanowiska);
-            var list = Tools.DeserializerJSON<JsonStanowisko>(retString);
-            return list;
+            return Tools.DeserializerJSON<JsonStanowisko>(retString);
         }
 
         public static List<Model.Stanowisko> PobierzGrupyConfig(Session session)

@@ -24,8 +24,7 @@ namespace BadaniaLekarskieKonfiguracja.JsonModel
         public static List<JsonZestaw> PobierzGrupy(Session session)
         {
             var retString = Tools.PobierzJSON(session, Config.ConfigBadaniaLekarskie.ErpRodzajUstawien.Zestawy);
-            var list = Tools.DeserializerJSON<JsonZestaw>(retString);
-            return list;
+            return Tools.DeserializerJSON<JsonZestaw>(retString);
         }
 
         public static List<Model.Zestaw> PobierzGrupyConfig(Session session)

@@ -64,8 +64,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
             // context is not overwritten by a copy of Parametry.
             if (wyszukanaLista == null)
             {
-                object listToSet = NewlistParametryStanowiska();
-                args.Context.Set(listToSet);
+                args.Context.Set(NewlistParametryStanowiska());
             }
         }
 
@@ -81,11 +80,10 @@ namespace BadaniaLekarskieKonfiguracja.Model
             if (cx.Contains(typeof(ArrayListParametryStanowiska)))
             {
                 object aktualnaListaWKontekscie = cx[typeof(ArrayListParametryStanowiska)];
-                Type typListyWKontekscie = aktualnaListaWKontekscie.GetType();
 
                 // Jeżeli lista w Contekście jest typu System.Collections.ArrayList to lista była już wcześniej modyfikowana w sposób zapisu dla nieparametrycznego
                 //Należy ją przerzucić jako ArrayListParametryStanowiska
-                if (typListyWKontekscie == typeof(System.Collections.ArrayList))
+                if (aktualnaListaWKontekscie.GetType() == typeof(System.Collections.ArrayList))
                 {
                     ArrayListParametryStanowiska listaZKontekstu = new ArrayListParametryStanowiska();
                     foreach (object itemZListy in (System.Collections.ArrayList)aktualnaListaWKontekscie)
@@ -96,7 +94,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
                 }
                 else //Jest to poprawny typ zwracania
                 {
-                    return (ArrayListParametryStanowiska)cx[typeof(ArrayListParametryStanowiska)];
+                    return aktualnaListaWKontekscie;
                 }
             }
 
@@ -110,11 +108,9 @@ namespace BadaniaLekarskieKonfiguracja.Model
         /// <param name="args"></param>
         private void ViewInfo_CreateViewParametryStanowiska(Object sender, CreateViewEventArgs args)
         {
-            var listaParametrowKontekst = GetListFromCxParametryStanowiska(args.Context);
-
             // The result of "as" is null if the context holds neither list type, and ToArray would
             // then throw.
-            ArrayListParametryStanowiska listaParametrow = listaParametrowKontekst as ArrayListParametryStanowiska;
+            ArrayListParametryStanowiska listaParametrow = GetListFromCxParametryStanowiska(args.Context) as ArrayListParametryStanowiska;
             // The grid gets an array snapshot, so later changes to the list are shown only after
             // the view is built again.
             args.DataSource = listaParametrow.ToArray();
@@ -127,8 +123,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
         /// <param name="args"></param>
         private void ViewInfo_ActionParametryStanowiska(Object sender, ActionEventArgs args)
         {
-            var listaParametrowKontekst = GetListFromCxParametryStanowiska(args.Context);
-            ArrayListParametryStanowiska listaParametrow = listaParametrowKontekst as ArrayListParametryStanowiska;
+            ArrayListParametryStanowiska listaParametrow = GetListFromCxParametryStanowiska(args.Context) as ArrayListParametryStanowiska;
 
 
             if (args.Action == ActionEventArgs.Actions.Delete)
@@ -164,13 +159,12 @@ namespace BadaniaLekarskieKonfiguracja.Model
         private object NewlistParametryStanowiska()
         {
             ArrayListParametryStanowiska list = new ArrayListParametryStanowiska();
-            ArrayListParametryStanowiska tabela = Parametry;
             try
             {
                 // A null Parametry, or an item that is not a ParametrStanowiska, is caught and
                 // ignored, so the result is an empty list or a partial copy instead of an
                 // exception.
-                foreach (ParametrStanowiska obj in tabela)
+                foreach (ParametrStanowiska obj in Parametry)
                     list.Add(obj);
             }
             catch (Exception) { }

@@ -58,8 +58,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
             // context is not overwritten by a copy of Stanowiska.
             if (wyszukanaLista == null)
             {
-                object listToSet = NewlistStanowiskaZestawu();
-                args.Context.Set(listToSet);
+                args.Context.Set(NewlistStanowiskaZestawu());
             }
         }
 
@@ -75,11 +74,10 @@ namespace BadaniaLekarskieKonfiguracja.Model
             if (cx.Contains(typeof(ArrayListStanowiskaZestawu)))
             {
                 object aktualnaListaWKontekscie = cx[typeof(ArrayListStanowiskaZestawu)];
-                Type typListyWKontekscie = aktualnaListaWKontekscie.GetType();
 
                 // Jeżeli lista w Contekście jest typu System.Collections.ArrayList to lista była już wcześniej modyfikowana w sposób zapisu dla nieparametrycznego
                 //Należy ją przerzucić jako ArrayListStanowiskaZestawu
-                if (typListyWKontekscie == typeof(System.Collections.ArrayList))
+                if (aktualnaListaWKontekscie.GetType() == typeof(System.Collections.ArrayList))
                 {
                     ArrayListStanowiskaZestawu listaZKontekstu = new ArrayListStanowiskaZestawu();
                     foreach (object itemZListy in (System.Collections.ArrayList)aktualnaListaWKontekscie)
@@ -90,7 +88,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
                 }
                 else //Jest to poprawny typ zwracania
                 {
-                    return (ArrayListStanowiskaZestawu)cx[typeof(ArrayListStanowiskaZestawu)];
+                    return aktualnaListaWKontekscie;
                 }
             }
 
@@ -105,9 +103,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
         private void ViewInfo_CreateViewStanowiskaZestawu(Object sender, CreateViewEventArgs args)
         {
 
-            var listaStanowiskZestawuKontekst = GetListFromCxStanowiskaZestawu(args.Context);
-
-            ArrayListStanowiskaZestawu listaStanowiskZestawu = listaStanowiskZestawuKontekst as ArrayListStanowiskaZestawu;
+            ArrayListStanowiskaZestawu listaStanowiskZestawu = GetListFromCxStanowiskaZestawu(args.Context) as ArrayListStanowiskaZestawu;
             // The grid gets an array snapshot of the list taken from the context.
             args.DataSource = listaStanowiskZestawu.ToArray();
         }
@@ -119,8 +115,7 @@ namespace BadaniaLekarskieKonfiguracja.Model
         /// <param name="args"></param>
         private void ViewInfo_ActionStanowiskaZestawu(Object sender, ActionEventArgs args)
         {
-            var listaStanowiskZestawuKontekst = GetListFromCxStanowiskaZestawu(args.Context);
-            ArrayListStanowiskaZestawu listaStanowiskZestawu = listaStanowiskZestawuKontekst as ArrayListStanowiskaZestawu;
+            ArrayListStanowiskaZestawu listaStanowiskZestawu = GetListFromCxStanowiskaZestawu(args.Context) as ArrayListStanowiskaZestawu;
 
 
             if (args.Action == ActionEventArgs.Actions.Delete)
@@ -153,12 +148,11 @@ namespace BadaniaLekarskieKonfiguracja.Model
         private object NewlistStanowiskaZestawu()
         {
             ArrayListStanowiskaZestawu list = new ArrayListStanowiskaZestawu();
-            ArrayListStanowiskaZestawu tabela = Stanowiska;
             try
             {
                 // A null Stanowiska, or an item of another type, is caught and ignored, giving an
                 // empty or partial copy.
-                foreach (StanowiskoZestawu obj in tabela)
+                foreach (StanowiskoZestawu obj in Stanowiska)
                     list.Add(obj);
             }
             catch (Exception) { }

@@ -41,14 +41,12 @@ namespace BadaniaLekarskieKonfiguracja.Workers
                 // archive.
                 Directory.Delete(Tools.TempFolderDirectory, true);
 
-                bool multi = true;
-
                 IStorageProvider sp = Session.Login.StorageProvider;
                 // With multi set, the files go to the "Multi" subfolder. The zip is written one
                 // level up, so it is never inside the folder being zipped.
-                ExportMappingWorker.CreateTempFile(sp, ConfigBadaniaLekarskie.ErpRodzajUstawien.ParametryBadania, multi);
-                ExportMappingWorker.CreateTempFile(sp, ConfigBadaniaLekarskie.ErpRodzajUstawien.Stanowiska, multi);
-                ExportMappingWorker.CreateTempFile(sp, ConfigBadaniaLekarskie.ErpRodzajUstawien.Zestawy, multi);
+                ExportMappingWorker.CreateTempFile(sp, ConfigBadaniaLekarskie.ErpRodzajUstawien.ParametryBadania, multi: true);
+                ExportMappingWorker.CreateTempFile(sp, ConfigBadaniaLekarskie.ErpRodzajUstawien.Stanowiska, multi: true);
+                ExportMappingWorker.CreateTempFile(sp, ConfigBadaniaLekarskie.ErpRodzajUstawien.Zestawy, multi: true);
 
                 string finalZipPath = Path.Combine(Tools.TempFolderDirectory, "export.zip");
                 ZipFile.CreateFromDirectory(Path.Combine(Tools.TempFolderDirectory, "Multi"), finalZipPath, CompressionLevel.Optimal, false);

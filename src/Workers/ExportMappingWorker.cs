@@ -69,10 +69,8 @@ namespace BadaniaLekarskieKonfiguracja.Workers
         /// </summary>
         public static void CreateTempFile(IStorageProvider storage, ConfigBadaniaLekarskie.ErpRodzajUstawien rodzaj, bool multi = false)
         {
-            Stream ss = storage.GetStreamReader(Tools.GetSciezkaDoPliku(rodzaj));
-
             string text;
-            using (StreamReader sr = new StreamReader(ss))
+            using (StreamReader sr = new StreamReader(storage.GetStreamReader(Tools.GetSciezkaDoPliku(rodzaj))))
             {
                 text = sr.ReadToEnd();
             }

@@ -30,8 +30,7 @@ namespace BadaniaLekarskieKonfiguracja.Workers
         /// </summary>
         public bool IsVisibleWorkerWydrukuj()
         {
-            ConfigOgolneBadaniaLekarskie config = new ConfigOgolneBadaniaLekarskie(Context);
-            return config.CzyWorker;
+            return new ConfigOgolneBadaniaLekarskie(Context).CzyWorker;
         }
 
         [ActionAttribute("Wydrukuj badania lekarskie", Mode = ActionMode.SingleSession | ActionMode.ConfirmSave | ActionMode.Progress, Icon = ActionIcon.Print, Target = ActionTarget.Record)]
