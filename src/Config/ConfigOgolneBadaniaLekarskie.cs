@@ -20,19 +20,19 @@ namespace BadaniaLekarskieKonfiguracja.Config
         public string Miejscowosc
         {
             // Returns an empty string when the value has never been saved.
-            get => this.GetValue("Miejscowosc", "");
+            get => this.GetValue(ConfPropName.Miejscowosc, "");
             set
             {
-                this.SetValue("Miejscowosc", value, AttributeType._string);
+                this.SetValue(ConfPropName.Miejscowosc, value, AttributeType._string);
                 OnChanged();
             }
         }
         public bool CzyWorker
         {
-            get => this.GetValue("CzyWorker", false);
+            get => this.GetValue(ConfPropName.CzyWorker, false);
             set
             {
-                this.SetValue("CzyWorker", value, AttributeType._boolean);
+                this.SetValue(ConfPropName.CzyWorker, value, AttributeType._boolean);
                 OnChanged();
             }
         }
@@ -43,10 +43,10 @@ namespace BadaniaLekarskieKonfiguracja.Config
         {
             // If nothing is stored, the built-in template path is returned. This default is never
             // written back on read.
-            get => this.GetValue("RepxPath", "XtraReports/Wzorce użytkownika/badania lekarskie.repx.cs");
+            get => this.GetValue(ConfPropName.RepxPath, "XtraReports/Wzorce użytkownika/badania lekarskie.repx.cs");
             set
             {
-                this.SetValue("RepxPath", value, AttributeType._string);
+                this.SetValue(ConfPropName.RepxPath, value, AttributeType._string);
                 OnChanged();
             }
         }

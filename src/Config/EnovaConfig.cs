@@ -13,7 +13,7 @@ namespace BadaniaLekarskieKonfiguracja.Config
         public EnovaConfig(Session session) => Session = session;
         public string Miejscowosc
         {
-            get => ConfigOgolneBadaniaLekarskie.GetValue(this.Session, "Miejscowosc", "");
+            get => ConfigOgolneBadaniaLekarskie.GetValue(this.Session, ConfPropName.Miejscowosc, "");
         }
     }
 }
