@@ -8,7 +8,10 @@ using BadaniaLekarskieKonfiguracja.OknaZParametrami;
 
 namespace BadaniaLekarskieKonfiguracja.Tests
 {
-    /// <summary>Jobs J1-J6 and J11, through the example host's page, grids and record forms.</summary>
+    /// <summary>
+    /// Factors, positions, sets, the default mapping and the general settings, through the example
+    /// host's page, grids and record forms.
+    /// </summary>
     public class KonfiguracjaTests : Pomocnicze
     {
         Host NowyParametr(Host host, string nazwa, TypParametrBadania typ = TypParametrBadania.Fizyczne)
@@ -30,7 +33,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         }
 
         [Fact]
-        public void J1_NowyParametrDostajeNastepneIDIZapisujeSie_ZdublowanaNazwaOdrzucona()
+        public void NowyParametrDostajeNastepneIDIZapisujeSie_ZdublowanaNazwaOdrzucona()
         {
             var host = NowyParametr(Otworz(), "HAŁAS");
             var nowy = (ParametrBadania)host.New("factors");
@@ -44,7 +47,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         }
 
         [Fact]
-        public void J2_NoweStanowiskoZapisujeSie_ZdublowanaNazwaOdrzucona()
+        public void NoweStanowiskoZapisujeSie_ZdublowanaNazwaOdrzucona()
         {
             var host = NoweStanowisko(Otworz(), "STOLARZ");
             ((Stanowisko)host.New("positions")).Nazwa = "STOLARZ";
@@ -54,7 +57,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         }
 
         [Fact]
-        public void J3_ParametryStanowiska_DodanieWolnegoIWybranego_BrakWolnych_UsuniecieZapisaneOdRazu()
+        public void ParametryStanowiska_DodanieWolnegoIWybranego_BrakWolnych_UsuniecieZapisaneOdRazu()
         {
             var host = NowyParametr(NowyParametr(NowyParametr(Otworz(), "A"), "B"), "C");
             ((Stanowisko)host.New("positions")).Nazwa = "STOLARZ";
@@ -80,7 +83,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         }
 
         [Fact]
-        public void J4_ZestawNowyZapisanyIUsuniety()
+        public void ZestawNowyZapisanyIUsuniety()
         {
             var host = Otworz();
             ((Zestaw)host.New("sets")).Nazwa = "Zestaw A";
@@ -95,7 +98,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         }
 
         [Fact]
-        public void J5_StanowiskaZestawu_DodanieWolnegoIWybranego_BrakWolnych_Usuniecie()
+        public void StanowiskaZestawu_DodanieWolnegoIWybranego_BrakWolnych_Usuniecie()
         {
             var host = NoweStanowisko(NoweStanowisko(NoweStanowisko(Otworz(), "S1"), "S2"), "S3");
             ((Zestaw)host.New("sets")).Nazwa = "Zestaw";
@@ -119,7 +122,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         }
 
         [Fact]
-        public void J6_MapowanieDomyslneZastepujeListyIZapisujeJe()
+        public void MapowanieDomyslneZastepujeListyIZapisujeJe()
         {
             var host = NoweStanowisko(Otworz(), "STOLARZ");
             host.Page.DefaultMapping();
@@ -134,7 +137,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         }
 
         [Fact]
-        public void J11_UstawieniaOgolneWDrzewieKonfiguracji_EnovaConfigCzytaTeSamaMiejscowosc()
+        public void UstawieniaOgolneWDrzewieKonfiguracji_EnovaConfigCzytaTeSamaMiejscowosc()
         {
             var sesja = new Session(Folder);
             var ustawienia = new ConfigOgolneBadaniaLekarskie(new Context(sesja));

@@ -8,7 +8,10 @@ using BadaniaLekarskieKonfiguracja.Workers;
 
 namespace BadaniaLekarskieKonfiguracja.Tests
 {
-    /// <summary>Jobs J7-J10, behind the licence check, over the example host's page.</summary>
+    /// <summary>
+    /// Export, import, upload and download of the mapping, behind the licence check, over the
+    /// example host's page.
+    /// </summary>
     public class MapowanieTests : Pomocnicze
     {
         readonly string inny;
@@ -36,7 +39,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         static string Tekst(object wynik) => Assert.IsType<MessageBoxInformation>(wynik).Text;
 
         [Fact]
-        public void J7_J8_EksportIImportDoNowejSesjiDajaTeSameListy()
+        public void EksportIImportDoNowejSesjiDajaTeSameListy()
         {
             Host host = ZapisaneMapowanie();
             var eksport = new ExportMappingParams(host.PageContext) { DirectoryPath = inny, FileName = "mapa" };
@@ -52,7 +55,7 @@ namespace BadaniaLekarskieKonfiguracja.Tests
         }
 
         [Fact]
-        public void J9_J10_PobranyPlikWgranyDoNowejSesji()
+        public void PobranyPlikWgranyDoNowejSesji()
         {
             Host host = ZapisaneMapowanie(true);
             var plik = Assert.IsType<NamedStream>(new DownloadMappingWorker(host.PageContext).DownloadMappingChecked());

@@ -12,7 +12,7 @@ using BadaniaLekarskieKonfiguracja.Wydruk.Models;
 
 namespace BadaniaLekarskieKonfiguracja.Tests
 {
-    /// <summary>Job J12: the referral's parameters behind the licence check, and the worker's action.</summary>
+    /// <summary>The referral's parameters behind the licence check, and the worker's action.</summary>
     public class WydrukTests : Pomocnicze
     {
         readonly Context cx;
